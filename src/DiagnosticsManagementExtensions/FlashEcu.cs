@@ -1,7 +1,4 @@
-using ControlDeskNg;
-using ControlDeskNg.Virtualization;
 using torneTec;
-using torneTec.DiagnosticsManagementExtensions.Configuration;
 using torneTec.DiagnosticsManagementExtensions.COMDeviceAccess;
 using torneTec.DiagnosticsManagementExtensions.FlashDialogModel;
 using System;

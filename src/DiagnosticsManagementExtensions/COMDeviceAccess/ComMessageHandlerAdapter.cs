@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using torneTec.DiagnosticsManagement.Messages;
 using torneTec.Common.MessageHandler.ComAdapter;
 using System.Collections.Generic;
-using torneTec.DiagnosticsManagement.Model.Devices;
 
 namespace torneTec.DiagnosticsManagementExtensions.COMDeviceAccess
 {

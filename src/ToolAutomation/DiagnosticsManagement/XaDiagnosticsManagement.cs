@@ -5,7 +5,7 @@ using torneTec.Common.InterfaceDefinitions.DiagnosticInterfacesLib.Interfaces;
 using torneTec.Common.Types.Automation.Events;
 using torneTec.DiagnosticsInterfaces;
 using torneTec.DiagnosticsManagementExtensions.COMDeviceAccess;
-using torneTec.DiagnosticsManagementExtensions.Device;
+using torneTec.DiagnosticsManagementExtensions;
 using torneTec.DiagnosticsManagementExtensions.Serialization;
 using torneTec.PlatformManagement.Automation;
 using torneTec.ToolAutomation.ControlDeskNG;
