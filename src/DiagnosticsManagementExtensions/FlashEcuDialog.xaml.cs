@@ -1614,9 +1614,8 @@ namespace torneTec.DiagnosticsManagementExtensions
                 var helpManager = ServiceProviderHelper.GetService<IHelpManager>();
                 var windowInteropHelper = new WindowInteropHelper(this);
                 IntPtr handle = windowInteropHelper.Handle;
-                // HELP_ID is a resource string that must parse as an int; otherwise int.Parse
-                // throws FormatException, which is not caught here.
-                helpManager.DisplayHelp("", int.Parse(Reesources.HELP_ID), HelpCommands.Contents, handle.ToInt32());
+                // HELP_ID is the help file's path; the Contents command opens it at its start.
+                helpManager.DisplayHelp(Reesources.HELP_ID, 0, HelpCommands.Contents, handle.ToInt32());
             }
             catch (COMException comException)
             {
