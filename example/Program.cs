@@ -59,7 +59,7 @@ internal static class Program
         Console.WriteLine("changed: " + changed);
         var configurator = new CmnDSConfigurationConfigurator();
         configurator.ResetValuesToConfiguration();
-        Print(typeof(ICmnDSConfigurationConfigurator), configurator);
+        Print(typeof(CmnDSConfigurationConfigurator), configurator);
     }
 
     private static void RunAutomation(SettingsStore store, string[] assignments)

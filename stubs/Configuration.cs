@@ -56,7 +56,7 @@ namespace torneTec.Common.ServiceProvider
 
 namespace torneTec.Common.ECUDiagnostics.Base.UCDAccess
 {
-    public interface ICmnDSConfigurationAdapter
+    public interface ICmnDSConfigurationValues
     {
         int AutomaticODXVersionDetection { get; set; }
         int AddVarDescAutomatically { get; set; }
@@ -68,22 +68,16 @@ namespace torneTec.Common.ECUDiagnostics.Base.UCDAccess
         int UseProtocolInformationForVariableDescription { get; set; }
         int CopyBaseVariantConfiguration { get; set; }
         string CustomODXTemplatePath { get; set; }
+    }
+
+    public interface ICmnDSConfigurationAdapter : ICmnDSConfigurationValues
+    {
         bool CheckPathName(string path);
     }
 
-    public interface ICmnDSConfigurationConfigurator
+    public interface ICmnDSConfigurationConfigurator : ICmnDSConfigurationValues
     {
-        int AutomaticODXVersionDetection { get; set; }
-        int AddVarDescAutomatically { get; set; }
-        int FlashJobContainsStartComm { get; set; }
-        int GenerateDTCMeasurements { get; set; }
-        int OdxVersion { get; set; }
-        int UseOptimizedDatabase { get; set; }
-        int UseBaseVariantShortName { get; set; }
-        int UseProtocolInformationForVariableDescription { get; set; }
-        int CopyBaseVariantConfiguration { get; set; }
         int AddAdditionalMeasurementsForParameter { get; set; }
-        string CustomODXTemplatePath { get; set; }
         string XmxWin64InProc { get; set; }
         void ResetValuesToConfiguration();
         void ApplyValuesToConfiguration();

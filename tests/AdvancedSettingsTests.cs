@@ -36,10 +36,11 @@ namespace torneTec.DiagnosticsManagementExtensions.Tests
             Assert.True(Find<CheckBox>(page, "optimizeDatabaseCheckBox").Checked);
             Assert.False(page.ValueChanged);
 
+            Find<CheckBox>(page, "addMeasurementCheckBox").Checked = true;
+            Assert.True(page.ValueChanged);
             odxVersion.SelectedIndex = 2;
             Find<CheckBox>(page, "optimizeDatabaseCheckBox").Checked = false;
             Find<CheckBox>(page, "generateDTCVariablesCheckBox").Checked = true;
-            Assert.True(page.ValueChanged);
             page.SetValuesToConfigurator();
             configurator.ApplyValuesToConfiguration();
 
@@ -47,6 +48,7 @@ namespace torneTec.DiagnosticsManagementExtensions.Tests
             Assert.Equal((int)OdxVersion.Odx_2_2_0, configuration.OdxVersion);
             Assert.Equal(0, configuration.UseOptimizedDatabase);
             Assert.Equal(1, configuration.GenerateDTCMeasurements);
+            Assert.Equal(1, configuration.AddAdditionalMeasurementsForParameter);
             Assert.Equal("-Xms64m -Xmx2048m -Dtrace=1", configuration.XmxWin64InProc);
         }
 

@@ -627,6 +627,7 @@ namespace torneTec.DiagnosticsManagementExtensions.AdvancedSettings
             this.addMeasurementCheckBox.TabIndex = 4;
             this.addMeasurementCheckBox.Text = "Add additional measurements for parameter";
             this.addMeasurementCheckBox.UseVisualStyleBackColor = true;
+            this.addMeasurementCheckBox.CheckedChanged += new EventHandler(this.CheckedChanged);
             // 
             // useProtocolInformationCheckBox
             // 
