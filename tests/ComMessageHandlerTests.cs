@@ -14,8 +14,8 @@ namespace torneTec.DiagnosticsManagementExtensions.Tests
 
         [Theory]
         [InlineData(0x20000005, true, 5)]
-        [InlineData(unchecked((int)0xA0000005), true, unchecked((int)0x80000005))]
-        [InlineData(unchecked((int)0x80004005), false, unchecked((int)0x80004005))]
+        [InlineData(unchecked((int)0xA0000005), true, 5)]
+        [InlineData(unchecked((int)0x80004005), false, 0x4005)]
         public void CustomHresultCarriesTheMessageStackId(int hresult, bool custom, int stackId)
         {
             Assert.Equal(custom, ComMessageHandlerAdapter.IsCustomHresult(hresult));
@@ -26,12 +26,13 @@ namespace torneTec.DiagnosticsManagementExtensions.Tests
         public void ComErrorTextComesFromTheMessageStack()
         {
             int id = MessageModuleImplClass.PushMessage("Interface not connected");
+            int failure = unchecked((int)0xA0000000) | id;
 
-            Assert.Equal("Interface not connected", adapter.GetComExceptionMessage(new COMException("x", 0x20000000 | id)));
+            Assert.Equal("Interface not connected", adapter.GetComExceptionMessage(new COMException("x", failure)));
             Assert.Equal(string.Empty, adapter.GetComExceptionMessage(new COMException("x", 0x20000000 | 0x7FFF)));
             Assert.Equal(string.Empty, adapter.GetComExceptionMessage(new COMException("x", id)));
 
-            var shown = ConsoleOutput.Of(() => adapter.HandleComException(new COMException("x", 0x20000000 | id), "GetLogicalLinkNames"));
+            var shown = ConsoleOutput.Of(() => adapter.HandleComException(new COMException("x", failure), "GetLogicalLinkNames"));
             Assert.Contains("#103 Error MESSAGE_BOX (GetLogicalLinkNames | \n\nInterface not connected)", shown);
             shown = ConsoleOutput.Of(() => adapter.HandleComException(new COMException("x", id), "GetLogicalLinkNames"));
             Assert.Contains("#103 Error MESSAGE_BOX (GetLogicalLinkNames | )", shown);

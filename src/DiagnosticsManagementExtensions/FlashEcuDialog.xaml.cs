@@ -219,13 +219,24 @@ namespace torneTec.DiagnosticsManagementExtensions
                     {
                         lockForUpdate = true;
 
-                        // The typed text is converted first, so the reload below sends the new
-                        // value to the device.
-                        ConvertDisplayValueToObject(flashJobParameter);
+                        try
+                        {
+                            // The typed text is converted first, so the reload below sends the new
+                            // value to the device.
+                            ConvertDisplayValueToObject(flashJobParameter);
 
-                        UpdateFlashJobParameters(true);
+                            UpdateFlashJobParameters(true);
+                        }
+                        catch (Exception)
+                        {
+                            var message = new IDS_ERROR_BY_UPDATE();
 
-                        lockForUpdate = false;                        
+                            messageHandlerAdapter.DisplayErrorMessage(message);
+                        }
+                        finally
+                        {
+                            lockForUpdate = false;
+                        }
                     }
                 }
             }

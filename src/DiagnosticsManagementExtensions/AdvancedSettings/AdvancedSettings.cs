@@ -51,6 +51,8 @@ public class AdvancedSettings : IAdvancedSettings
         {
             valueChanged = this.advancedSettingsDialog.ValueChanged;
         }
+
+        this.advancedSettingsDialog.Dispose();
     }
 
     public string CustomODXTemplatePath

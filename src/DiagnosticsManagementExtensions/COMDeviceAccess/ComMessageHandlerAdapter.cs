@@ -78,11 +78,9 @@ namespace torneTec.DiagnosticsManagementExtensions.COMDeviceAccess
         /// </summary>
         /// 
         public static int GetMessageStackIdFromCustomHresult(int hresult) {
-            // This clears only bit 29 and keeps every other bit, including the severity bit and
-            // the facility bits. Example: for 0x20000005 the id is 5. For 0xA0000005 the result
-            // stays negative, because bit 31 is not removed. unchecked is needed because the
-            // inverted uint mask does not fit in an int.
-            return hresult & unchecked((int)(~HresultMaskCustomFlag));
+            // The id is the low part of the value; the custom flag, the severity bit and the
+            // facility bits are cleared. Example: for 0x20000005 and for 0xA0000005 the id is 5.
+            return hresult & 0x0000FFFF;
         }
 
         /// <summary>
