@@ -688,18 +688,18 @@ namespace torneTec.DiagnosticsManagementExtensions
                 {
                     for (int i = 0; i < displayedString.Length; i += 2)
                     {
-                        int num = i / 2;
+                        int byteIndex = i / 2;
 
                         // Stops once the array is full, so it never writes past the rounded-up
                         // length.
-                        if (convertedBytefield.Length == num)
+                        if (convertedBytefield.Length == byteIndex)
                             break;
 
                         // A final odd digit is parsed alone as a low nibble, so "1A2B3" gives
                         // 0x1A, 0x2B and 0x03.
-                        string num2 = displayedString.Substring(i, displayedString.Length - i == 1 ? 1 : 2);
+                        string hexDigits = displayedString.Substring(i, displayedString.Length - i == 1 ? 1 : 2);
 
-                        convertedBytefield[num] = byte.Parse(num2, NumberStyles.HexNumber);
+                        convertedBytefield[byteIndex] = byte.Parse(hexDigits, NumberStyles.HexNumber);
                     }
 
                     // On a FormatException, for example a non-hex digit such as "0x1G", Value
@@ -1210,11 +1210,11 @@ namespace torneTec.DiagnosticsManagementExtensions
         /// </summary>
         private bool UpdateOptions()
         {
-            bool val = false;
+            bool isStartIncluded = false;
 
             try
             {
-                diagDeviceFlashEcu.HasFlashJobInludeStartCommunication(out val);
+                diagDeviceFlashEcu.HasFlashJobInludeStartCommunication(out isStartIncluded);
             }
             catch (COMException comException)
             {
@@ -1223,7 +1223,7 @@ namespace torneTec.DiagnosticsManagementExtensions
                 return false;
             }
 
-            flashModel.FlashJobStartCommunication = val;
+            flashModel.FlashJobStartCommunication = isStartIncluded;
 
             return true;
         }
@@ -1572,17 +1572,17 @@ namespace torneTec.DiagnosticsManagementExtensions
                    item.Values.Add(opVal);
                }
 
-               object val = reqPara.Value;
+               object parameterValue = reqPara.Value;
 
                // boolean is a special case, because it must be displayed as a list with entries true and false,
-               if (val is bool)
+               if (parameterValue is bool)
                {
                    // so we append false and true here 
                    item.Values.Add(true);
                    item.Values.Add(false);                    
                }
 
-               item.Value = val;
+               item.Value = parameterValue;
 
                item.PropertyChanged += FlashJobParameterChanged;
 

@@ -11,11 +11,11 @@ internal class ServiceProviderHelper
     {
         T service = default;
         var services = new ServiceProvider().Services;
-        foreach (var iSpService in services)
+        foreach (var registeredService in services)
         {
-            if (iSpService.Service is T @base)
+            if (registeredService.Service is T typedService)
             {
-                service = @base;
+                service = typedService;
                 break;
             }
         }
