@@ -33,11 +33,11 @@ public sealed class AdvancedSettingsDialog : Form
         this.InitializeComponent();
         this.subControls.Add(Resources.DIAG_DEVICE_2_DISPLAY_NAME, new DiagDevice2(configurator));
 
-        var displayName = (Control)this.subControls[Resources.DIAG_DEVICE_2_DISPLAY_NAME];
+        var settingsPage = (Control)this.subControls[Resources.DIAG_DEVICE_2_DISPLAY_NAME];
         // Matching the panel size and anchoring on all four sides lets the page resize with the
         // dialog.
-        displayName.Size = this.contentPanel.Size;
-        displayName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
+        settingsPage.Size = this.contentPanel.Size;
+        settingsPage.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
         this.contentPanel.Controls.Add((Control)this.subControls[Resources.DIAG_DEVICE_2_DISPLAY_NAME]);
         this.Text = Resources.GUI_DEFAULTS_TITLE;
     }
@@ -53,9 +53,9 @@ public sealed class AdvancedSettingsDialog : Form
         {
             var helpManager = ServiceProviderHelper.GetService<IHelpManager>();
 
-            var sc = ServiceProviderHelper.GetService<IComponentServices>();
+            var componentServices = ServiceProviderHelper.GetService<IComponentServices>();
             // The help topic ID is kept as a resource string and parsed to an int here.
-            helpManager.DisplayHelp(string.Empty, int.Parse(Resources.DEFAULT_SETTINGS_HELP_ID), HelpCommands.OPENSECTION, (int)sc.ApplicationWindow);
+            helpManager.DisplayHelp(string.Empty, int.Parse(Resources.DEFAULT_SETTINGS_HELP_ID), HelpCommands.OPENSECTION, (int)componentServices.ApplicationWindow);
         }
         catch (COMException ex)
         {
