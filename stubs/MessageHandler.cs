@@ -7,7 +7,7 @@ using torneTec.Common.MessageHandler.ComAdapter;
 
 namespace torneTec.Common.MessageHandler
 {
-    public enum Severity { Error, Warning, Information, ERROR = Error, WARNING = Warning }
+    public enum Severity { Error, Warning, Information }
 
     public enum DialogFormat { OK, OKCancel, MESSAGE_BOX }
 

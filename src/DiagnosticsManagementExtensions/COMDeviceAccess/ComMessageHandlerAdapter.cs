@@ -159,7 +159,7 @@ namespace torneTec.DiagnosticsManagementExtensions.COMDeviceAccess
             // Severity is always forced to WARNING here, whatever the message itself says. The
             // message is submitted without a parent.
             return messageHandler.DisplayMessages(ShowMessage(message.MessageCode,
-                Severity.WARNING, dialogFormat, message.Parameters, null));
+                Severity.Warning, dialogFormat, message.Parameters, null));
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace torneTec.DiagnosticsManagementExtensions.COMDeviceAccess
             // This always uses ERROR severity and a message box. The message's own severity and
             // format are ignored.
             return messageHandler.DisplayMessages(ShowMessage(message.MessageCode,
-                Severity.ERROR, DialogFormat.MESSAGE_BOX, message.Parameters, null));
+                Severity.Error, DialogFormat.MESSAGE_BOX, message.Parameters, null));
         }
         #endregion
 
@@ -187,7 +187,7 @@ namespace torneTec.DiagnosticsManagementExtensions.COMDeviceAccess
             return messageHandler.SubmitChildMessage(message.MessageCode,
                 message.Severity,
                 message.DialogFormat,
-                message.Parameters as IEnumerable<IParameterListItem>);
+                message.Parameters);
 
         }
 
@@ -204,7 +204,7 @@ namespace torneTec.DiagnosticsManagementExtensions.COMDeviceAccess
                 DialogFormat dialogFormat, IList<IParameterListItem> ilist, IMessage parent) {
 
             return messageHandler.SubmitChildMessage(messageCode, severity, dialogFormat,
-                ilist as IEnumerable<IParameterListItem>, parent, null);
+                ilist, parent, null);
         }
 
         /// <summary>
