@@ -1,6 +1,5 @@
 // The host's part: registers the stand-in services, creates the extension's classes and calls them.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
